@@ -287,6 +287,7 @@ namespace MorseMaster
 			// 
 			// Form1
 			// 
+			this.ClientSize = new System.Drawing.Size(240, 272);
 			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(161)), ((System.Byte)(170)), ((System.Byte)(238)));
 			this.Controls.Add(this.comboTypeOfTraining);
 			this.Controls.Add(this.label1);
