@@ -50,7 +50,7 @@ namespace MorseMaster
 			}
 			else {
 				// Supercharged - calculate pause time
-				double tmpo = tempoCpm / 5;
+				double tmpo = tempoCpm / 5.0;
 				pauseDuration = (int)( ( 60000 - ( tmpo * 31 * shortDuration ) ) / ( 19 * tmpo ) );
 			}
 
