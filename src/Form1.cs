@@ -565,7 +565,7 @@ namespace MorseMaster
 				{
 					temp = rnd.Next(0,maxLen);
 					if(temp > maxLen-1)
-						temp = maxLen;
+						break;
 
 					tempTextBuilder.Append((string)abbrevs[temp]);
 					tempTextBuilder.Append(" ");
@@ -582,7 +582,7 @@ namespace MorseMaster
 				{
 					temp = rnd.Next(0,maxLen);
 					if(temp > maxLen-1)
-						temp = maxLen;
+						break;
 
 					tempTextBuilder.Append((string)qsignals[temp]);
 					tempTextBuilder.Append(" ");

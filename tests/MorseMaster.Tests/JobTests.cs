@@ -96,6 +96,12 @@ namespace MorseMaster.Tests
 
 			Ui.Click(form, "mnuActionStop_Click");
 			Assert.True(Ui.WaitWhileSending(form));
+
+			// An empty list leaves nothing to send.
+			Ui.Get<System.Collections.ArrayList>(form, training == 2 ? "abbrevs" : "qsignals").Clear();
+			string warning = null;
+			Ui.Answer(() => Ui.Click(form, "mnuActionPlay_Click"), d => warning = Ui.MessageText(d));
+			Assert.Equal("There is no message to send", warning);
 			form.Close();
 		}
 
