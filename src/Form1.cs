@@ -692,11 +692,12 @@ namespace MorseMaster
 			{
 				try
 				{
-					StreamWriter s = new StreamWriter(saveFileDialog1.FileName);	
-
-					s.Write(txtMessage.Text);
-					s.Flush();
-					s.Close();
+					using(StreamWriter s = new StreamWriter(saveFileDialog1.FileName))
+					{
+						s.Write(txtMessage.Text);
+						s.Flush();
+						s.Close();
+					}
 				}
 				catch(Exception)
 				{
