@@ -542,11 +542,6 @@ namespace MorseMaster
 
 			Thread.Sleep( dur );
 			sp.Play();
-			Thread.Sleep( 3 * dur );
-			sp.Stop();
-
-			Thread.Sleep( dur );
-			sp.Play();
 			Thread.Sleep( dur );
 			sp.Stop();
 
@@ -558,16 +553,6 @@ namespace MorseMaster
 			Thread.Sleep( dur );
 			sp.Play();
 			Thread.Sleep( dur );
-			sp.Stop();
-
-			Thread.Sleep( 3 * dur );
-			sp.Play();
-			Thread.Sleep( dur );
-			sp.Stop();
-
-			Thread.Sleep( dur );
-			sp.Play();
-			Thread.Sleep( 3 * dur );
 			sp.Stop();
 
 			Thread.Sleep( dur );

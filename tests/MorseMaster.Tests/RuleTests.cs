@@ -27,6 +27,11 @@ namespace MorseMaster.Tests
 			Sender slower = NewSender(100, 58);
 			int paris = 31 * Ui.Get<int>(slower, "shortDuration") + 19 * Ui.Get<int>(slower, "pauseDuration");
 			Assert.InRange(paris, 60000 / 11.6 - 19, 60000 / 11.6);
+
+			// sendParis plays those 31 units, three between each two letters and three after them.
+			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+			same.sendParis(30);
+			Assert.InRange(watch.ElapsedMilliseconds, 46 * 30, 50 * 30);
 		}
 
 		[Fact]
