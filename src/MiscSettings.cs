@@ -187,9 +187,9 @@ namespace MorseMaster
 				radioMarker.Checked = true;
 			}
 
-			// scrollDelay only accepts 1 to 10, so a delay outside that range makes this
-			// assignment throw.
-			scrollDelay.Value = delay;
+			// scrollDelay only accepts 1 to 10, so a delay outside that range shows as the nearest
+			// of them.
+			scrollDelay.Value = Math.Min(Math.Max(delay, scrollDelay.Minimum), scrollDelay.Maximum);
 			// saveGraphics is tied to the "Save training settings" box, not to anything graphical.
 			checkSaveTrainingSettings.Checked = saveGraphics;
 			checkSaveUserText.Checked = saveText;

@@ -234,7 +234,7 @@ namespace MorseMaster
 				sp.Play();
 				Thread.Sleep( 75 );
 				sp.Stop();
-				Thread.Sleep( ( delay * 1000 ) - 200 );
+				Thread.Sleep( Math.Max( 0, ( delay * 1000 ) - 200 ) );
 			}
 
 			for( int i = 0; i < message.Length; i++ ) {

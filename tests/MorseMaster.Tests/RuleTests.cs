@@ -35,6 +35,15 @@ namespace MorseMaster.Tests
 		}
 
 		[Fact]
+		public void WarmUpNeedsNoDelay()
+		{
+			Sender s = new Sender(null, false, 100, 100, 700, 0, false, true);
+			s.setMessage("E".ToCharArray());
+			s.send();
+			Assert.False(Sender.sending);
+		}
+
+		[Fact]
 		public void LineBreaksBecomeOneSpaceAndOtherCharactersAreIllegal()
 		{
 			Sender s = NewSender(100, 100);
@@ -154,6 +163,12 @@ namespace MorseMaster.Tests
 			Assert.Equal(7, dialog.delay);
 			Assert.False(dialog.saveText);
 			Assert.True(dialog.saveGraphics);
+
+			// No delay, as settings.txt may hold, opens the dialog at its shortest delay.
+			dialog = new MiscSettings(false, 0, true, true);
+			dialog.Show();
+			dialog.Close();
+			Assert.Equal(1, dialog.delay);
 		}
 	}
 }
