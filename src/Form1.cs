@@ -696,7 +696,6 @@ namespace MorseMaster
 					{
 						s.Write(txtMessage.Text);
 						s.Flush();
-						s.Close();
 					}
 				}
 				catch(Exception)
