@@ -363,7 +363,6 @@ namespace MorseMaster
 
       private void comboWpmCpm_SelectedIndexChanged(object sender, System.EventArgs e)
       {
-         bool change = true;
          changing = true;
          if (comboWpmCpm.SelectedIndex == 0)  // Changing to cpm.
          {
@@ -387,7 +386,7 @@ namespace MorseMaster
          }
          else if (comboWpmCpm.SelectedIndex == 1) // Changing from cpm to wpm.
          {
-            if (cpm == change)
+            if (cpm == true)
             {
                cpm = false;
                
