@@ -50,8 +50,8 @@ namespace MorseMaster
 			}
 			else {
 				// Supercharged - calculate pause time
-				double tmpo = tempoCpm / 5.0;
-				pauseDuration = (int)( ( 60000 - ( tmpo * 31 * shortDuration ) ) / ( 19 * tmpo ) );
+				double tempoWpm = tempoCpm / 5.0;
+				pauseDuration = (int)( ( 60000 - ( tempoWpm * 31 * shortDuration ) ) / ( 19 * tempoWpm ) );
 			}
 
 			string waveForm = freq.ToString();
