@@ -69,7 +69,7 @@ namespace MorseMaster
 		private System.Windows.Forms.MenuItem mnuHelpMorse;
 		private System.Windows.Forms.MenuItem mnuActionClear;
 		private System.Windows.Forms.MenuItem menuItem4;
-		private bool saveGraphics;
+		private bool saveTrainingSettings;
 		
 		
 		
@@ -346,8 +346,8 @@ namespace MorseMaster
 			if (saveText)
 				readUserText();
 
-			if (saveGraphics)
-				readGraphics();
+			if (saveTrainingSettings)
+				readTrainingSettings();
 
 			Application.DoEvents();
 
@@ -377,7 +377,7 @@ namespace MorseMaster
 			}
 		}
 		
-		private void readGraphics()
+		private void readTrainingSettings()
 		{
 			StreamReader r=null;
 
@@ -385,14 +385,14 @@ namespace MorseMaster
 			{
 				r = new StreamReader(@"\Program Files\MorseMaster\gui.txt");
 
-				int graph = 0;
+				int index = 0;
 
-				graph = int.Parse(r.ReadLine());
-				if (graph>=0 && graph<=2)
-					comboTextVisability.SelectedIndex = graph;
-				graph = int.Parse(r.ReadLine());
-				if (graph>=0 && graph<=3)
-					comboTypeOfTraining.SelectedIndex = graph;
+				index = int.Parse(r.ReadLine());
+				if (index>=0 && index<=2)
+					comboTextVisability.SelectedIndex = index;
+				index = int.Parse(r.ReadLine());
+				if (index>=0 && index<=3)
+					comboTypeOfTraining.SelectedIndex = index;
 
 			}
 				
@@ -784,7 +784,7 @@ namespace MorseMaster
 				s.WriteLine(delay);
 				s.WriteLine(marker);
 				s.WriteLine(saveText);
-				s.WriteLine(saveGraphics);
+				s.WriteLine(saveTrainingSettings);
 			}
 			catch(Exception)
 			{
@@ -819,7 +819,7 @@ namespace MorseMaster
 				delay = int.Parse(s.ReadLine());
 				marker = bool.Parse(s.ReadLine());
 				saveText = bool.Parse(s.ReadLine());
-				saveGraphics = bool.Parse(s.ReadLine());
+				saveTrainingSettings = bool.Parse(s.ReadLine());
 			}
 			catch(Exception)
 			{
@@ -834,7 +834,7 @@ namespace MorseMaster
 				randomChars = "ABC";
 				delay = 3;
 				marker = false;
-				saveGraphics = true;
+				saveTrainingSettings = true;
 				saveText = true;
 				txtMessage.Text = "WELCOME TO MORSEMASTER";
 			}
@@ -958,7 +958,7 @@ namespace MorseMaster
 				}
 			}
 
-			if(saveGraphics)
+			if(saveTrainingSettings)
 			{
 				StreamWriter s=null;
 				try
@@ -984,12 +984,12 @@ namespace MorseMaster
 		#endregion
 		private void mnuSettingsMisc_Click(object sender, System.EventArgs e)
 		{
-			MiscSettings dialog = new MiscSettings(marker, delay, saveText, saveGraphics);
+			MiscSettings dialog = new MiscSettings(marker, delay, saveText, saveTrainingSettings);
 			dialog.ShowDialog();
 
 			delay = dialog.delay;
 			marker = dialog.marker;
-			saveGraphics = dialog.saveGraphics;
+			saveTrainingSettings = dialog.saveTrainingSettings;
 			saveText = dialog.saveText;
 
 			Application.DoEvents();

@@ -2,7 +2,7 @@
  * Carries four send and exit settings into and out of a dialog. The constructor stores the
  * caller's values in public fields. The Load handler copies those fields into the controls. The
  * Closing handler copies the controls back into the same fields. The caller should read marker,
- * delay, saveText and saveGraphics once the dialog has closed.
+ * delay, saveText and saveTrainingSettings once the dialog has closed.
  */
 using System;
 using System.Drawing;
@@ -34,12 +34,12 @@ namespace MorseMaster
 		private System.Windows.Forms.CheckBox checkSaveTrainingSettings;
 		public int delay;
 		public bool saveText;
-		public bool saveGraphics;
+		public bool saveTrainingSettings;
 
-		public MiscSettings(bool marker, int delay, bool saveText, bool saveGraphics)
+		public MiscSettings(bool marker, int delay, bool saveText, bool saveTrainingSettings)
 		{
 			InitializeComponent();
-			this.saveGraphics = saveGraphics;
+			this.saveTrainingSettings = saveTrainingSettings;
 			this.saveText = saveText;
 			this.marker = marker;
 			this.delay = delay;
@@ -190,8 +190,7 @@ namespace MorseMaster
 			// scrollDelay only accepts 1 to 10, so a delay outside that range shows as the nearest
 			// of them.
 			scrollDelay.Value = Math.Min(Math.Max(delay, scrollDelay.Minimum), scrollDelay.Maximum);
-			// saveGraphics is tied to the "Save training settings" box, not to anything graphical.
-			checkSaveTrainingSettings.Checked = saveGraphics;
+			checkSaveTrainingSettings.Checked = saveTrainingSettings;
 			checkSaveUserText.Checked = saveText;
 		}
 
@@ -202,7 +201,7 @@ namespace MorseMaster
 			marker = radioMarker.Checked;
 			delay = (int)scrollDelay.Value;
 			saveText = checkSaveUserText.Checked;
-			saveGraphics = checkSaveTrainingSettings.Checked;
+			saveTrainingSettings = checkSaveTrainingSettings.Checked;
 		}
 	}
 }

@@ -162,7 +162,7 @@ namespace MorseMaster.Tests
 			Assert.True(dialog.marker);
 			Assert.Equal(7, dialog.delay);
 			Assert.False(dialog.saveText);
-			Assert.True(dialog.saveGraphics);
+			Assert.True(dialog.saveTrainingSettings);
 
 			// No delay, as settings.txt may hold, opens the dialog at its shortest delay.
 			dialog = new MiscSettings(false, 0, true, true);
