@@ -462,7 +462,7 @@ namespace MorseMaster
 			}
 			else
 			{
-				label1.Text = (tempo/5) + " wpm / " + pitch + " Hz";;
+				label1.Text = (tempo/5) + " wpm / " + pitch + " Hz";
 			}
 		}
 
